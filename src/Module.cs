@@ -496,8 +496,8 @@ internal unsafe static partial class Module
             *(float*)((byte*)f + 20 + n2 * 32 + 4) = *(float*)((byte*)f + 20 + n2 * 32 + 4) + 1;
             n2 = n2 + 1;
         }
-        // After the loop n2 is 12, so this tests the slot just past the twelfth entry.
-        if (*(float*)((byte*)f + 20 + n2 * 32 + 4) >= 580)
+        // After the loop n2 is 12, so n2 - 1 is the last entry: the roll ends once it reaches 580.
+        if (*(float*)((byte*)f + 20 + (n2 - 1) * 32 + 4) >= 580)
         {
             *(sbyte*)((byte*)f + 16) = 1;
         }
