@@ -1,17 +1,14 @@
 /* Stand-in for d3d9.dll, a renderer that draws nothing: Direct3DCreate9 gives an IDirect3D9 whose
    CreateDevice (vtable slot 16) makes a device; the device's Present (17), BeginScene (41),
-   EndScene (42) and Clear (43) succeed and show nothing. Release (slot 2) frees either at its last reference. */
-#include <stdint.h>
+   EndScene (42) and Clear (43) succeed and show nothing. Release (slot 2) frees either. */
 #include <stdlib.h>
 
-typedef struct { void **vtbl; long refs; } object;
+typedef struct { void **vtbl; } object; /* nothing here adds a reference: Release frees */
 
 static long Release(object *o)
 {
-    long refs = --o->refs;
-    if (!refs)
-        free(o);
-    return refs;
+    free(o);
+    return 0;
 }
 
 static long Nothing(void)
@@ -27,10 +24,8 @@ static void *device_vtbl[44] = { [2] = Release, [17] = Nothing, [41] = Nothing, 
 static object *make(void **vtbl)
 {
     object *o = malloc(sizeof *o);
-    if (o) {
+    if (o)
         o->vtbl = vtbl;
-        o->refs = 1;
-    }
     return o;
 }
 

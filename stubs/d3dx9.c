@@ -4,14 +4,12 @@
 #include <stdio.h>
 #include <stdlib.h>
 
-typedef struct { void **vtbl; long refs; } object;
+typedef struct { void **vtbl; } object; /* nothing here adds a reference: Release frees */
 
 static long Release(object *o)
 {
-    long refs = --o->refs;
-    if (!refs)
-        free(o);
-    return refs;
+    free(o);
+    return 0;
 }
 
 static void *texture_vtbl[3] = { [2] = Release };
@@ -27,7 +25,6 @@ int D3DXCreateTextureFromFileExA(void *device, const char *file, unsigned width,
     if (!o)
         return (int)0x88760B59; /* D3DXERR_INVALIDDATA */
     o->vtbl = texture_vtbl;
-    o->refs = 1;
     *texture = o;
     return 0;
 }
