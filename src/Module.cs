@@ -935,10 +935,11 @@ internal unsafe static partial class Module
     }
     public static int oi(CWaveSoundRead* f, sbyte* strFilename)
     {
-        // Any format block left from an earlier open is freed first, so the same reader can be
-        // opened again without leaking the old block.
+        // A file and format block left from an earlier open are closed and freed first, so the
+        // same reader can be opened again without leaking the old handle or block.
         if (*(int*)((byte*)f + 0) != 0)
         {
+            ol((CWaveSoundRead*)f);
             delete((void*)*(int*)((byte*)f + 0));
             *(int*)((byte*)f + 0) = 0;
         }
@@ -976,7 +977,9 @@ internal unsafe static partial class Module
     }
     public static int ol(CWaveSoundRead* f)
     {
+        // Offset 4 is reset to 0 so a later open or teardown does not close the handle twice.
         mmioClose(*(HMMIO__**)((byte*)f + 4), 0U);
+        *(int*)((byte*)f + 4) = 0;
         var n3 = 0;
         return n3;
     }
