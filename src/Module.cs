@@ -307,9 +307,9 @@ internal unsafe static partial class Module
     }
 
     [SpecialName]
-    public static D3DXFLOAT16* ij(D3DXFLOAT16* f, D3DXFLOAT16* __unnamed000)
+    public static D3DXFLOAT16* ij(D3DXFLOAT16* f, D3DXFLOAT16* v)
     {
-        *(ushort*)((byte*)f + 0) = *(ushort*)((byte*)__unnamed000 + 0);
+        *(ushort*)((byte*)f + 0) = *(ushort*)((byte*)v + 0);
         var f3 = f;
         return f3;
     }
@@ -333,48 +333,48 @@ internal unsafe static partial class Module
     /// <summary>
     /// Adds in place into f and returns f, so calls can be chained.
     /// </summary>
-    public static D3DXVECTOR3* ik(D3DXVECTOR3* f, D3DXVECTOR3* __unnamed000)
+    public static D3DXVECTOR3* ik(D3DXVECTOR3* f, D3DXVECTOR3* v)
     {
-        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) + *(float*)((byte*)__unnamed000 + 0);
-        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) + *(float*)((byte*)__unnamed000 + 4);
-        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) + *(float*)((byte*)__unnamed000 + 8);
+        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) + *(float*)((byte*)v + 0);
+        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) + *(float*)((byte*)v + 4);
+        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) + *(float*)((byte*)v + 8);
         var n4 = f;
         return n4;
     }
-    public static D3DXVECTOR3* il(D3DXVECTOR3* f, D3DXVECTOR3* __unnamed000)
+    public static D3DXVECTOR3* il(D3DXVECTOR3* f, D3DXVECTOR3* v)
     {
-        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) - *(float*)((byte*)__unnamed000 + 0);
-        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) - *(float*)((byte*)__unnamed000 + 4);
-        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) - *(float*)((byte*)__unnamed000 + 8);
+        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) - *(float*)((byte*)v + 0);
+        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) - *(float*)((byte*)v + 4);
+        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) - *(float*)((byte*)v + 8);
         var n4 = f;
         return n4;
     }
-    public static D3DXVECTOR3* im(D3DXVECTOR3* f, float __unnamed000)
+    public static D3DXVECTOR3* im(D3DXVECTOR3* f, float s)
     {
-        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) * __unnamed000;
-        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) * __unnamed000;
-        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) * __unnamed000;
+        *(float*)((byte*)f + 0) = *(float*)((byte*)f + 0) * s;
+        *(float*)((byte*)f + 4) = *(float*)((byte*)f + 4) * s;
+        *(float*)((byte*)f + 8) = *(float*)((byte*)f + 8) * s;
         var n4 = f;
         return n4;
     }
     /// <summary>
-    /// Writes f plus the third operand into n and returns n; f is left unchanged.
+    /// Writes f plus v into pOut and returns pOut; f is left unchanged.
     /// </summary>
-    public static D3DXVECTOR3* io(D3DXVECTOR3* f, D3DXVECTOR3* n, D3DXVECTOR3* __unnamed000)
+    public static D3DXVECTOR3* io(D3DXVECTOR3* f, D3DXVECTOR3* pOut, D3DXVECTOR3* v)
     {
-        var p5 = n;
-        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) + *(float*)((byte*)__unnamed000 + 0)), (float)(*(float*)((byte*)f + 4) + *(float*)((byte*)__unnamed000 + 4)), (float)(*(float*)((byte*)f + 8) + *(float*)((byte*)__unnamed000 + 8)));
-        var p8 = n;
+        var p5 = pOut;
+        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) + *(float*)((byte*)v + 0)), (float)(*(float*)((byte*)f + 4) + *(float*)((byte*)v + 4)), (float)(*(float*)((byte*)f + 8) + *(float*)((byte*)v + 8)));
+        var p8 = pOut;
         return p8;
     }
     /// <summary>
-    /// Writes f minus the third operand into n and returns n; f is left unchanged.
+    /// Writes f minus v into pOut and returns pOut; f is left unchanged.
     /// </summary>
-    public static D3DXVECTOR3* ip(D3DXVECTOR3* f, D3DXVECTOR3* n, D3DXVECTOR3* __unnamed000)
+    public static D3DXVECTOR3* ip(D3DXVECTOR3* f, D3DXVECTOR3* pOut, D3DXVECTOR3* v)
     {
-        var p5 = n;
-        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) - *(float*)((byte*)__unnamed000 + 0)), (float)(*(float*)((byte*)f + 4) - *(float*)((byte*)__unnamed000 + 4)), (float)(*(float*)((byte*)f + 8) - *(float*)((byte*)__unnamed000 + 8)));
-        var p8 = n;
+        var p5 = pOut;
+        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) - *(float*)((byte*)v + 0)), (float)(*(float*)((byte*)f + 4) - *(float*)((byte*)v + 4)), (float)(*(float*)((byte*)f + 8) - *(float*)((byte*)v + 8)));
+        var p8 = pOut;
         return p8;
     }
     public static float D3DXVec3Length(D3DXVECTOR3* pV)
@@ -806,9 +806,9 @@ internal unsafe static partial class Module
     }
 
     [SpecialName]
-    public static WatchState* nq(WatchState* f, State* __unnamed000, int __unnamed001)
+    public static WatchState* nq(WatchState* f, State* state, int value)
     {
-        *(int*)((byte*)f + 8) = __unnamed001;
+        *(int*)((byte*)f + 8) = value;
         var p5 = f;
         return p5;
     }
@@ -817,9 +817,9 @@ internal unsafe static partial class Module
         var n1 = *(int*)((byte*)f + 4);
         return n1;
     }
-    public static void nt(WatchState* f, int __unnamed000)
+    public static void nt(WatchState* f, int value)
     {
-        *(int*)((byte*)f + 8) = __unnamed000;
+        *(int*)((byte*)f + 8) = value;
     }
 
     [SpecialName]
