@@ -263,26 +263,22 @@ internal unsafe static partial class Module
     public static float acosf(float _X)
     {
         // Narrows the double result of acos back to float, so precision beyond float is lost.
-        var f2 = (float)acos((double)(float)_X);
-        return f2;
+        return (float)acos(_X);
     }
 
     public static float fabsf(float _X)
     {
-        var f1 = (float)fabs((double)(float)_X);
-        return f1;
+        return (float)fabs(_X);
     }
 
     public static float sqrtf(float _X)
     {
-        var f4 = (float)sqrt((double)(float)_X);
-        return f4;
+        return (float)sqrt(_X);
     }
 
     public static float abs(float _X)
     {
-        var f1 = fabsf((float)_X);
-        return f1;
+        return fabsf(_X);
     }
 
     [SpecialName]
@@ -362,30 +358,24 @@ internal unsafe static partial class Module
     /// </summary>
     public static D3DXVECTOR3* io(D3DXVECTOR3* f, D3DXVECTOR3* pOut, D3DXVECTOR3* v)
     {
-        var p5 = pOut;
-        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) + *(float*)((byte*)v + 0)), (float)(*(float*)((byte*)f + 4) + *(float*)((byte*)v + 4)), (float)(*(float*)((byte*)f + 8) + *(float*)((byte*)v + 8)));
-        var p8 = pOut;
-        return p8;
+        ih(pOut, *(float*)((byte*)f + 0) + *(float*)((byte*)v + 0), *(float*)((byte*)f + 4) + *(float*)((byte*)v + 4), *(float*)((byte*)f + 8) + *(float*)((byte*)v + 8));
+        return pOut;
     }
     /// <summary>
     /// Writes f minus v into pOut and returns pOut; f is left unchanged.
     /// </summary>
     public static D3DXVECTOR3* ip(D3DXVECTOR3* f, D3DXVECTOR3* pOut, D3DXVECTOR3* v)
     {
-        var p5 = pOut;
-        ih((D3DXVECTOR3*)p5, (float)(*(float*)((byte*)f + 0) - *(float*)((byte*)v + 0)), (float)(*(float*)((byte*)f + 4) - *(float*)((byte*)v + 4)), (float)(*(float*)((byte*)f + 8) - *(float*)((byte*)v + 8)));
-        var p8 = pOut;
-        return p8;
+        ih(pOut, *(float*)((byte*)f + 0) - *(float*)((byte*)v + 0), *(float*)((byte*)f + 4) - *(float*)((byte*)v + 4), *(float*)((byte*)f + 8) - *(float*)((byte*)v + 8));
+        return pOut;
     }
     public static float D3DXVec3Length(D3DXVECTOR3* pV)
     {
-        var f3 = sqrtf((float)(*(float*)((byte*)pV + 0) * *(float*)((byte*)pV + 0) + *(float*)((byte*)pV + 4) * *(float*)((byte*)pV + 4) + *(float*)((byte*)pV + 8) * *(float*)((byte*)pV + 8)));
-        return f3;
+        return sqrtf(*(float*)((byte*)pV + 0) * *(float*)((byte*)pV + 0) + *(float*)((byte*)pV + 4) * *(float*)((byte*)pV + 4) + *(float*)((byte*)pV + 8) * *(float*)((byte*)pV + 8));
     }
     public static float D3DXVec3Dot(D3DXVECTOR3* pV1, D3DXVECTOR3* pV2)
     {
-        var f3 = (float)(*(float*)((byte*)pV1 + 0) * *(float*)((byte*)pV2 + 0) + *(float*)((byte*)pV1 + 4) * *(float*)((byte*)pV2 + 4) + *(float*)((byte*)pV1 + 8) * *(float*)((byte*)pV2 + 8));
-        return f3;
+        return *(float*)((byte*)pV1 + 0) * *(float*)((byte*)pV2 + 0) + *(float*)((byte*)pV1 + 4) * *(float*)((byte*)pV2 + 4) + *(float*)((byte*)pV1 + 8) * *(float*)((byte*)pV2 + 8);
     }
     /// <summary>
     /// Writes every element, so no earlier clear is needed: 1 on the diagonal (offsets 0, 20, 40,
@@ -409,8 +399,7 @@ internal unsafe static partial class Module
         *(float*)((byte*)pOut + 40) = 1;
         *(float*)((byte*)pOut + 20) = 1;
         *(float*)((byte*)pOut + 0) = 1;
-        var p5 = pOut;
-        return p5;
+        return pOut;
     }
 
     [SpecialName]
@@ -618,9 +607,7 @@ internal unsafe static partial class Module
     }
     public static float mj(LaserEX* f)
     {
-        var n1 = *(float*)((byte*)f + 9676);
-        var f1 = abs((float)n1);
-        return f1;
+        return abs(*(float*)((byte*)f + 9676));
     }
     public static bool mk(LaserEX* f)
     {
@@ -635,7 +622,7 @@ internal unsafe static partial class Module
         if (*(byte*)((byte*)f + 9757) == 0)
         {
         }
-        else if (abs((float)*(float*)((byte*)f + 9676)) < 100)
+        else if (abs(*(float*)((byte*)f + 9676)) < 100)
         {
             *(float*)((byte*)f + 9676) = *(float*)((byte*)f + 9676) - *(float*)((byte*)f + 9752);
             *(float*)((byte*)f + 9696) = *(float*)((byte*)f + 9696) - *(float*)((byte*)f + 9752);
