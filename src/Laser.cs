@@ -8,7 +8,7 @@ internal unsafe static partial class Module
     /// </summary>
     public static void mr(LaserEX* f, int n)
     {
-        var p = mf((LaserEX*)f) + n;
+        var p = mf(f) + n;
         *(int*)((byte*)f + 9760) = *(int*)((byte*)f + 9760) + 1;
         if (*(int*)((byte*)p + 16) == -1)
         {

@@ -408,7 +408,7 @@ internal unsafe static partial class Module
         ih((D3DXVECTOR3*)((byte*)f + 0));
         // Clears the first 20 bytes, then sets the int at 16 to -1 and the float at 12 to 1; the
         // memset must run first or it would wipe those two defaults.
-        memset((void*)f, 0, 20U);
+        memset(f, 0, 20U);
         *(int*)((byte*)f + 16) = -1;
         *(float*)((byte*)f + 12) = 1;
         var p4 = f;
@@ -643,7 +643,7 @@ internal unsafe static partial class Module
         // Calls mr for each index from 0 to 99.
         while (n2 < 100)
         {
-            mr((LaserEX*)f, n2);
+            mr(f, n2);
             n2 = n2 + 1;
         }
     }
@@ -657,14 +657,11 @@ internal unsafe static partial class Module
     {
         ii((D3DXMATRIX*)((byte*)f + 4));
         *(sbyte*)((byte*)f + 0) = 0;
-        var p4 = f;
         // The identity reset at offset 4 and the zeroing of the int at 68 match mx, so a fresh
         // shot and a reset shot start in the same state.
-        D3DXMatrixIdentity((D3DXMATRIX*)((byte*)p4 + 4));
-        var p9 = f;
-        *(int*)((byte*)p9 + 68) = 0;
-        var p13 = f;
-        return p13;
+        D3DXMatrixIdentity((D3DXMATRIX*)((byte*)f + 4));
+        *(int*)((byte*)f + 68) = 0;
+        return f;
     }
     public static D3DXMATRIX* mw(BitShot* f)
     {
@@ -675,10 +672,8 @@ internal unsafe static partial class Module
     {
 
         *(sbyte*)((byte*)f + 0) = 0;
-        var p4 = f;
-        D3DXMatrixIdentity((D3DXMATRIX*)((byte*)p4 + 4));
-        var p9 = f;
-        *(int*)((byte*)p9 + 68) = 0;
+        D3DXMatrixIdentity((D3DXMATRIX*)((byte*)f + 4));
+        *(int*)((byte*)f + 68) = 0;
     }
     public static bool mz(BitShot* f)
     {
