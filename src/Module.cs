@@ -821,14 +821,13 @@ internal unsafe static partial class Module
     }
     public static int WndFunc(HWND__* hwnd, uint msg, uint wParam, int lParam)
     {
-        uint num = msg;
         // Only WM_DESTROY (2) and WM_KEYDOWN (256) are handled here; all other messages go to
         // DefWindowProcA.
-        if (num != 2 && num != 256)
+        if (msg != 2 && msg != 256)
         {
             return DefWindowProcA(hwnd, msg, wParam, lParam);
         }
-        if (num == 2)
+        if (msg == 2)
         {
             PostQuitMessage(0);
         }
@@ -837,17 +836,15 @@ internal unsafe static partial class Module
         {
             DestroyWindow(hwnd);
         }
-        var n9 = 0;
-        return n9;
+        return 0;
     }
     public static int WaveOpenFile(sbyte* strFileName, HMMIO__** phmmioIn, tWAVEFORMATEX** ppwfxInfo, _MMCKINFO* pckInRIFF)
     {
-        HMMIO__* hmmio__ = null;
         // Flag 65536 is MMIO_ALLOCBUF, which opens the file with a buffer that mmio allocates.
-        hmmio__ = mmioOpenA(strFileName, null, 65536U);
+        HMMIO__* hmmio__ = mmioOpenA(strFileName, null, 65536U);
         int num;
         // A null handle from mmioOpenA yields E_FAIL and nothing is written to phmmioIn.
-        if (!((long)hmmio__ != 0L))
+        if (hmmio__ == null)
         {
             num = -2147467259;
         }
@@ -908,7 +905,7 @@ internal unsafe static partial class Module
     /// </summary>
     public static void oh(CWaveSoundRead* f)
     {
-        ol((CWaveSoundRead*)f);
+        ol(f);
         if (*(int*)((byte*)f + 0) != 0)
         {
             delete((void*)*(int*)((byte*)f + 0));
@@ -921,7 +918,7 @@ internal unsafe static partial class Module
         // same reader can be opened again without leaking the old handle or block.
         if (*(int*)((byte*)f + 0) != 0)
         {
-            ol((CWaveSoundRead*)f);
+            ol(f);
             delete((void*)*(int*)((byte*)f + 0));
             *(int*)((byte*)f + 0) = 0;
         }
@@ -935,15 +932,7 @@ internal unsafe static partial class Module
         }
         else
         {
-            num = oj((CWaveSoundRead*)f);
-            if (num < 0)
-            {
-                result = num;
-            }
-            else
-            {
-                result = num;
-            }
+            result = oj(f);
         }
         return result;
     }
@@ -962,7 +951,6 @@ internal unsafe static partial class Module
         // Offset 4 is reset to 0 so a later open or teardown does not close the handle twice.
         mmioClose(*(HMMIO__**)((byte*)f + 4), 0U);
         *(int*)((byte*)f + 4) = 0;
-        var n3 = 0;
-        return n3;
+        return 0;
     }
 }
